@@ -1,0 +1,10 @@
+using Shared.Core.Widget;
+using Xamarin.Forms.Xaml;
+
+namespace Shared.Business.Components.Home.Confirm
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PromotionPage : LfContentPage
+    {
+    }
+}
