@@ -1,8 +1,6 @@
 using Android.App;
-using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
-using Android.Widget;
 using Shared.Core.Droid;
 
 namespace DaldeLio.Droid

@@ -2,7 +2,6 @@ using System;
 using Android.App;
 using Android.OS;
 using Android.Runtime;
-using Android.Widget;
 using Shared.Core.Droid;
 
 namespace DaldeLio.Droid

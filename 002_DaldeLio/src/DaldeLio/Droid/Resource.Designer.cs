@@ -8,5 +8,18 @@ namespace DaldeLio.Droid {
 		static Resource () {
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues ();
 		}
+
+		public partial class Style
+		{
+			
+			static Style()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style()
+			{
+			}
+		}
 	}
 }

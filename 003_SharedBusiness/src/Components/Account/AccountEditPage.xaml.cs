@@ -1,4 +1,3 @@
-using Shared.Core.Awesome;
 using Shared.Core.Extender;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using Rg.Plugins.Popup.Extensions;
 using Shared.Business.Components.MemberCard.PinCode;
 using Shared.Business.Components.MemberCard.Payment;
 using Shared.Business.Config;
@@ -10,7 +9,6 @@ using Shared.Connect.ApiCore;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.MVVM;
-using Shared.Core.Navigation;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
@@ -18,6 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Shared.Connect.Controller.Card;
 using Syncfusion.DataSource.Extensions;
+using Strings = Shared.Core.Resources.Strings;
 
 namespace Shared.Business.Components.MemberCard
 {
@@ -147,12 +146,15 @@ public class MemberCardViewModel : ListViewViewModel<MemberCardNavigationItem>
 				: string.Format(ConfigSystem.CardQrcodeUrl, SessionStore.Net.Admin, member.Serial, 4);
 		CardStatus = response.Message;
 
-		// Unlimited cards and a zero expiry hide the expiry label. It stays visible after a later
-		// reload that should hide it.
+		// Unlimited cards and a zero expiry hide the expiry label, on every load.
 		if (!member.IsUnlimited && member.ExpireDate > 0)
 		{
 			CardExpireDate.IsVisible = true;
 			CardExpireDate.Text = Utils.ConvertLongToDay(member.ExpireDate, "MM/yy");
+		}
+		else
+		{
+			CardExpireDate.IsVisible = false;
 		}
 
 		if (member.LimitMoney > 0)
@@ -403,12 +405,9 @@ public class MemberCardViewModel : ListViewViewModel<MemberCardNavigationItem>
                 ChangePinCallback = s =>
                 {
                     ViewModel.Model.PaymentPin = s;
-                    // The reload passes only AssociateCard, so CardStatus becomes null after the
-                    // PIN changes.
-                    MemberCardUtils.GetMemberCard(response => ViewModel.LoadSucceed(new MemberCardParam()
-                    {
-                        AssociateCard = response.AssociateCard
-                    }));
+                    // The reload passes the whole response, so CardStatus is kept after the PIN
+                    // changes.
+                    MemberCardUtils.GetMemberCard(ViewModel.LoadSucceed);
                 }
             }));
         }

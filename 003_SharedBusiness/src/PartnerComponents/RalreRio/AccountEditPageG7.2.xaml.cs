@@ -1,3 +1,5 @@
+using Shared.Business.Component.Profile.AccountSetting;
+using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Template;
 using Shared.Core.Widget;
@@ -9,6 +11,13 @@ namespace Shared.Business.PartnerComponents.RalreRio
     public partial class AccountEditPageG7 : LfContentPage
     {
         private SfDatePicker DatePicker;
+
+        public AccountEditPageG7()
+        {
+            InitializeComponent();
+            // DatePicker exists only after InitializeComponent, so this call must follow it.
+            ObjectExtender.CastObject<AccountEditG7ViewModel>(BindingContext).UpdateParam(DatePicker);
+        }
 
         /// <summary>
         /// Each call builds a new template, so no two callers share one template instance.

@@ -1,14 +1,9 @@
-using FFImageLoading.Forms;
 using Shared.Business.Component.Profile.AccountSetting;
 using Shared.Core.Converter;
 using Shared.Core.Resources;
-using Shared.Core.Shared;
-using Shared.Core.Shared.Profile;
 using Shared.Core.Template;
 using Shared.Core.Widget;
 using Shared.Core.Widget.datepicker;
-using Shared.Data.Manager.DataStore;
-using Shared.Data.Model;
 using Syncfusion.SfPicker.XForms;
 using Syncfusion.XForms.AvatarView;
 using Syncfusion.XForms.Border;
@@ -37,9 +32,9 @@ namespace Shared.Business.PartnerComponents.RalreRio
             pageResources.Add("InvertBooleanConverter", invertBooleanConverter);
 
             var genderResources = new ResourceDictionary();
-            var defaultTemplate = new DataTemplate(LoadDefaultTemplate);
+            var defaultTemplate = new DataTemplate(new DefaultComboboxTemplateLoader().LoadDataTemplate);
             genderResources.Add("Default", defaultTemplate);
-            var specificTemplate = new DataTemplate(LoadSpecificTemplate);
+            var specificTemplate = new DataTemplate(new SpecificComboboxTemplateLoader().LoadDataTemplate);
             genderResources.Add("Specific", specificTemplate);
 
             BackgroundColor = Colors.Primary;
@@ -251,7 +246,7 @@ namespace Shared.Business.PartnerComponents.RalreRio
                 BorderColor = Color.Transparent,
                 ShowBorder = false,
                 VerticalOptions = LayoutOptions.Center,
-                MultiSelectMode = MultiSelectMode.Token
+                MultiSelectMode = MultiSelectMode.None
             };
             genderComboBox.SetBinding(SfComboBox.DataSourceProperty, new Binding("Property.NameTypeComboBox.DataSource"));
             genderComboBox.SetBinding(SfComboBox.SelectedItemProperty, new Binding("Property.NameTypeComboBox.SelectedItem", BindingMode.TwoWay));

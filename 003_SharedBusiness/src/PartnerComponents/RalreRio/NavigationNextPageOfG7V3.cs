@@ -121,11 +121,11 @@ namespace Shared.Business.PartnerComponents.RalreRio
 
         public override void ShowConfirmFragment(Components.Home.Book.BookingFragmentParam bookingFragmentParam, ConfirmFragmentParam param = null)
         {
-            // Any non-null confirm param sends the user to the confirm step without passing that
-            // param on. The booking param is used only when the confirm param is null.
+            // Any non-null confirm param sends the user to the confirm step with that param. The
+            // booking param is used only when the confirm param is null.
             if (param != null)
             { 
-                ShowConfirmFragment();
+                ShowConfirmFragment(param);
                 return;
             }
             ShowBookingConfirmFragment(bookingFragmentParam);

@@ -5,6 +5,7 @@ using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Strings = Shared.Core.Resources.Strings;
 
 namespace Shared.Business.PartnerComponents.RalreRio.MemberCard
 {
@@ -14,6 +15,9 @@ namespace Shared.Business.PartnerComponents.RalreRio.MemberCard
     /// </summary>
     public class MemberCardG7ViewModel : MemberCardViewModel
     {
+        private Color _textColor;
+        private Color _cardColor;
+        private Color _accountBgColor;
         private string _rankLabel;
         private string _vipLabel;
         private int _cardHeight;

@@ -6,6 +6,8 @@ using Shared.Core.Widget;
 using Shared.Business.Resources;
 using Shared.Core.Converter;
 using Shared.Core.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using FontDimen = Shared.Core.Resources.FontDimen;
 
 namespace Shared.Business.PartnerComponents.RalreRio.Rating
 {

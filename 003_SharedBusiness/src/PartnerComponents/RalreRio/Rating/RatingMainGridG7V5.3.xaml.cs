@@ -1,5 +1,4 @@
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Helpers;
 using Shared.Business.PartnerComponents.JalbeTor2023.Rating;
 using Shared.Business.Resources;
 using Shared.Core;
@@ -9,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Shared.Business.PartnerComponents.RalreRio.Rating
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RatingMainGridG7V5 : MainGrid
     {
         /// <summary>

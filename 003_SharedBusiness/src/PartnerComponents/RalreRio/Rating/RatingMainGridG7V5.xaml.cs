@@ -27,6 +27,11 @@ namespace Shared.Business.PartnerComponents.RalreRio.Rating
             InitializeComponent();
         }
 
+        public RatingMainGridG7V5(RatingParam param) : this()
+        {
+            ((RatingMainGridG7V5ViewModel)BindingContext).UpdateParam(param);
+        }
+
         /// <summary>
         /// Builds the whole screen in code instead of loading XAML.
         /// </summary>
@@ -418,11 +423,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Rating
             RateReasonStackLayout.SetBinding(BindableLayout.ItemsSourceProperty, nameof(viewModel.DataSet));
             RateReasonStackLayout.SetValue(MarginProperty, new Thickness(top: 5, left: 0, right: 0, bottom: 0));
 
-            RateReasonStackLayout.SetValue(BindableLayout.ItemTemplateProperty, new DataTemplate(new si
-            {
-                parentValues = new object[] { RateReasonStackLayout, MainGridLayout, OuterGrid, scrollView, this },
-                root = this
-            }.LoadDataTemplate));
+            RateReasonStackLayout.SetValue(BindableLayout.ItemTemplateProperty, CreateRateReasonTemplate());
 
             MainGridLayout.Children.Add(RateReasonStackLayout);
             OuterGrid.Children.Add(MainGridLayout);
@@ -451,11 +452,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Rating
             TipListView.SetValue(VisualElement.HeightRequestProperty, 45.0);
             TipListView.SetBinding(SfListView.ItemsSourceProperty, "TipItems");
             
-            TipListView.SetValue(SfListView.ItemTemplateProperty, new DataTemplate(new sj
-            {
-                parentValues = new object[] { TipListView, TipStackLayout, OuterGrid, scrollView, this },
-                root = this
-            }.LoadDataTemplate));
+            TipListView.SetValue(SfListView.ItemTemplateProperty, LoadDataTemplate());
 
             TipStackLayout.Children.Add(TipListView);
 
@@ -515,7 +512,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Rating
             TipSendButton.SetValue(HorizontalOptionsProperty, LayoutOptions.Fill);
             TipSendButton.SetValue(HeightRequestProperty, 40.0);
             TipSendButton.SetValue(Frame.CornerRadiusProperty, 15f);
-            TipSendButton.SetValue(Layout.PaddingProperty, new Thickness(0, 5));
+            TipSendButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0, 5));
             TipSendButton.SetValue(VisualElement.BackgroundColorProperty, Shared.Core.Resources.Colors.Primary);
             TipSendButton.SetValue(TextButton.TextProperty, Strings.RatingBtnSend);
             TipSendButton.SetValue(TextButton.TextColorProperty, Color.White);

@@ -1,0 +1,8 @@
+namespace Shared.Connect.Constant
+{
+    public enum BookTripType
+    {
+        Taxi = 0,
+        LongTrip = 1
+    }
+}
