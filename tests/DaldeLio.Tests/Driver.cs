@@ -37,7 +37,7 @@ namespace DaldeLio.Tests
             Type<Entry>(0, phone);
             Type<Entry>(1, password);
             Tap(Find<Button>(Top).First(b => b.Text == "Sign in"));
-            Until(() => SessionStore.User != null && Top.Title == "Home");
+            Until(() => Top.Title == "Home" || Popup is Shared.Core.Dialog.PairDialog);
         }
 
         public static Page Top => ((NavigationPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage;
