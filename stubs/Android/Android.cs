@@ -148,6 +148,20 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Xamarin.Forms.Application application)
         {
             if (!Forms.IsInitialized) throw new InvalidOperationException("Call Forms.Init before LoadApplication.");
+            // The screen shows the application's main page: it appears, as the one it replaces disappears.
+            var shown = application.MainPage;
+            application.PropertyChanged += (sender, args) =>
+            {
+                if (args.PropertyName != nameof(Xamarin.Forms.Application.MainPage)) return;
+                shown?.SendDisappearing();
+                shown = application.MainPage;
+                if (shown is NavigationPage navigation)
+                {
+                    navigation.Pushed += (s, e) => { navigation.Navigation.NavigationStack[navigation.Navigation.NavigationStack.Count - 2].SendDisappearing(); e.Page.SendAppearing(); };
+                    navigation.Popped += (s, e) => { e.Page.SendDisappearing(); navigation.CurrentPage.SendAppearing(); };
+                }
+                shown?.SendAppearing();
+            };
             application.SendStart();
         }
     }

@@ -10,6 +10,7 @@ namespace DaldeLio.Tests
         [Fact]
         public void LaunchRegistersTheDomainBrandsTheAppAndShowsSignIn()
         {
+            SessionStore.User = null;
             new DaldeLio.Droid.MainApplication(System.IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer).OnCreate();
             Android.App.Activity.Launch<DaldeLio.Droid.MainActivity>();
 
