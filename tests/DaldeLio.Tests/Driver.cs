@@ -53,7 +53,15 @@ namespace DaldeLio.Tests
             }
         }
 
-        public static IEnumerable<string> Texts(Element root) => Find<Label>(root).Where(l => l.IsVisible).Select(l => l.Text);
+        /// <summary>The texts on screen: labels that are visible, as is every view around them.</summary>
+        public static IEnumerable<string> Texts(Element root) => Find<Label>(root).Where(l => Shown(l, root)).Select(l => l.Text);
+
+        private static bool Shown(Element element, Element root)
+        {
+            for (; element != null && element != root; element = element.Parent)
+                if (element is VisualElement { IsVisible: false }) return false;
+            return true;
+        }
 
         public static void Type<T>(int index, string text) where T : InputView => ((Entry)(object)Find<T>(Top).ElementAt(index)).Text = text;
 
