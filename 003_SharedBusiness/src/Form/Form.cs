@@ -43,6 +43,30 @@ namespace Shared.Business.Form
         }
     }
 
+    public static class RowTemplate
+    {
+        /// <summary>
+        /// A row of an icon and a text; a tap runs the command at <paramref name="commandPath"/> of
+        /// <paramref name="source"/>'s binding context with the row's item.
+        /// </summary>
+        public static DataTemplate IconText(Element source, string commandPath, string iconPath, string textPath, IValueConverter iconConverter = null)
+        {
+            return new DataTemplate(() =>
+            {
+                var icon = new JIcon();
+                icon.SetBinding(Label.TextProperty, iconPath, converter: iconConverter);
+                var text = new Label();
+                text.SetBinding(Label.TextProperty, textPath);
+                var row = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { icon, text } };
+                var tap = new TapGestureRecognizer();
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext." + commandPath, source: source));
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+                row.GestureRecognizers.Add(tap);
+                return row;
+            });
+        }
+    }
+
     public static class QrCodeImage
     {
         /// <summary>The QR code of <paramref name="text"/> as a square bitmap of <paramref name="size"/> pixels.</summary>

@@ -1,8 +1,8 @@
-using System.Linq;
 using Shared.Business.Components;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.MemberCard;
+using Shared.Business.Form;
 using Shared.Business.PartnerComponents.RalreRio.Confirm;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
@@ -91,19 +91,7 @@ namespace Shared.Business.PartnerComponents.CalviRio
 
             var drawer = new StackLayout { Padding = 8 };
             drawer.SetBinding(IsVisibleProperty, nameof(BookingPageOfG7ViewModel.IsDrawerOpen));
-            BindableLayout.SetItemTemplate(drawer, new DataTemplate(() =>
-            {
-                var icon = new JIcon();
-                icon.SetBinding(Label.TextProperty, nameof(NavigationItem<string>.DrawerIcon));
-                var name = new Label();
-                name.SetBinding(Label.TextProperty, nameof(NavigationItem<string>.DrawerName));
-                var row = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { icon, name } };
-                var tap = new TapGestureRecognizer();
-                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.DrawerItemTappedCommand", source: this));
-                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-                row.GestureRecognizers.Add(tap);
-                return row;
-            }));
+            BindableLayout.SetItemTemplate(drawer, RowTemplate.IconText(this, nameof(BookingPageOfG7ViewModel.DrawerItemTappedCommand), nameof(NavigationItem<string>.DrawerIcon), nameof(NavigationItem<string>.DrawerName)));
             BindableLayout.SetItemsSource(drawer, _viewModel.DrawerItems);
 
             var step = new ContentView();

@@ -61,19 +61,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.MemberCard
             card.SetBinding(HeightRequestProperty, nameof(MemberCardG7ViewModel.CardHeight));
 
             var menu = new StackLayout();
-            BindableLayout.SetItemTemplate(menu, new DataTemplate(() =>
-            {
-                var icon = new JIcon();
-                icon.SetBinding(Label.TextProperty, nameof(MemberCardNavigationItem.DrawerIcon));
-                var name = new Label();
-                name.SetBinding(Label.TextProperty, nameof(MemberCardNavigationItem.DrawerName));
-                var row = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { icon, name } };
-                var tap = new TapGestureRecognizer();
-                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ItemTappedCommand", source: this));
-                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-                row.GestureRecognizers.Add(tap);
-                return row;
-            }));
+            BindableLayout.SetItemTemplate(menu, RowTemplate.IconText(this, nameof(MemberCardG7ViewModel.ItemTappedCommand), nameof(MemberCardNavigationItem.DrawerIcon), nameof(MemberCardNavigationItem.DrawerName)));
             menu.SetBinding(BindableLayout.ItemsSourceProperty, nameof(MemberCardG7ViewModel.DataSet));
 
             Content = new ScrollView { Content = new StackLayout { Padding = 10, Children = { card, qr, menu } } };

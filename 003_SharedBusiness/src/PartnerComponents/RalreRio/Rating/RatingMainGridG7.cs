@@ -36,19 +36,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Rating
             var reasons = new StackLayout();
             reasons.SetBinding(IsVisibleProperty, "RatingStarViewModel.IsReasonListShow");
             reasons.SetBinding(BindableLayout.ItemsSourceProperty, nameof(viewModel.DataSet));
-            BindableLayout.SetItemTemplate(reasons, new DataTemplate(() =>
-            {
-                var icon = new JIcon();
-                icon.SetBinding(Label.TextProperty, nameof(RatingItemViewModel.IsActive), converter: new IconCheckSquareConverter());
-                var name = new Label();
-                name.SetBinding(Label.TextProperty, nameof(RatingItemViewModel.NameVi));
-                var row = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { icon, name } };
-                var tap = new TapGestureRecognizer();
-                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ItemTappedCommand", source: this));
-                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
-                row.GestureRecognizers.Add(tap);
-                return row;
-            }));
+            BindableLayout.SetItemTemplate(reasons, RowTemplate.IconText(this, nameof(viewModel.ItemTappedCommand), nameof(RatingItemViewModel.IsActive), nameof(RatingItemViewModel.NameVi), new IconCheckSquareConverter()));
 
             var comment = new Label();
             comment.SetBinding(Label.TextProperty, new Binding(nameof(viewModel.RateInfo)) { TargetNullValue = Strings.RatingCommentPlaceholder });
