@@ -24,11 +24,10 @@ namespace Android.OS
 
 namespace Android.Util
 {
-    /// <summary>Screen density and size of the stand-in device: a common 1080 x 2340 phone.</summary>
+    /// <summary>Screen density and size of the stand-in device: a common phone 1080 pixels wide.</summary>
     public class DisplayMetrics
     {
         public int WidthPixels { get; } = 1080;
-        public int HeightPixels { get; } = 2340;
         public float Density { get; } = 2.75f;
     }
 }

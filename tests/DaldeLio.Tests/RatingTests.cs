@@ -104,8 +104,12 @@ namespace DaldeLio.Tests
             var screen = new RatingFragmentJalvoVan(new RatingParam { TripId = "trip-jalvovan", DriverName = "Lan Pham", DriverImage = "" });
             var rating = (RatingFragmentJalvoVanViewModel)screen.BindingContext;
             Assert.Contains("Lan Pham", Texts(screen));
+            var shimmer = Find<Syncfusion.XForms.Shimmer.SfShimmer>(screen).Single();
+            rating.WaitState = LoadState.WaitState;
+            Assert.True(shimmer.IsVisible);
             Find<SfRating>(screen).Single().Value = 3;
             Until(() => rating.WaitState == LoadState.Done && rating.DataSet != null);
+            Assert.False(shimmer.IsVisible);
             Assert.True(Find<Syncfusion.ListView.XForms.SfListView>(screen).Single().IsVisible);
 
             TapText(screen, "Car was not clean");

@@ -60,7 +60,6 @@ namespace Shared.Business.Resources
         public const string ChangePinFail = "The PIN could not be changed.";
         public const string Save = "Save";
         public const string Serial = "Serial";
-        public const string Balance = "Balance";
         public const string CreateMemberCard = "Create a member card";
         public const string AssociateMemberCard = "Link a member card";
         public const string WalletRecharge = "Top up";

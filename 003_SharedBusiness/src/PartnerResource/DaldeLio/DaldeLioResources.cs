@@ -17,8 +17,6 @@ namespace Shared.Business.PartnerResource
             Shared.Core.Resources.Colors.Primary = Color.FromHex("#00A651");
             Shared.Core.Resources.Colors.Second = Color.FromHex("#F7941D");
             resources["Primary"] = Shared.Core.Resources.Colors.Primary;
-            resources["Second"] = Shared.Core.Resources.Colors.Second;
-            resources["RegularFont"] = "OpenSans-Regular.ttf#OpenSans-Regular";
             resources["BoldFont"] = "OpenSans-Bold.ttf#OpenSans-Bold";
             ConfigParam.Load(typeof(DaldeLioResources).Assembly.GetManifestResourceStream("DaldeLio.settings.json"));
             NavigationNextPage.Current = new NavigationNextPageOfG7V3();
