@@ -56,7 +56,7 @@ namespace DaldeLio.Tests
                 TapText(page, row);
                 Until(() => Top.GetType() == pageType);
                 Top.Navigation.PopAsync();
-                System.Threading.Thread.Sleep(500);
+                System.Threading.Thread.Sleep(600);
             }
         }
 

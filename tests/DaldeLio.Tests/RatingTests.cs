@@ -54,7 +54,7 @@ namespace DaldeLio.Tests
             Assert.Contains("Minh Tran", Texts(screen));
             Assert.Equal(new[] { "Car was not clean", "Took a longer route", "Late pick-up" }, rating.DataSet.Select(r => r.NameVi));
             TapText(screen, "Car was not clean");
-            Thread.Sleep(500);
+            Thread.Sleep(600);
             TapText(screen, "Late pick-up");
             Comment(rating, "Smelled of smoke");
             TapText(screen, "20.000 đ");
@@ -113,10 +113,10 @@ namespace DaldeLio.Tests
             Assert.True(Find<Syncfusion.ListView.XForms.SfListView>(screen).Single().IsVisible);
 
             TapText(screen, "Car was not clean");
-            Thread.Sleep(500);
+            Thread.Sleep(600);
             TapText(screen, "Took a longer route");
             Assert.Equal(new[] { 4 }, rating.DataSet.Where(r => r.IsActive).Select(r => r.Id));
-            Thread.Sleep(500);
+            Thread.Sleep(600);
             TapText(screen, "Other");
             Assert.DoesNotContain(rating.DataSet, r => r.IsActive);
             Assert.Contains(Find<Shared.Core.Widget.JEntry>(screen), e => ((View)e.Parent).IsVisible);
