@@ -79,7 +79,6 @@ namespace Shared.Business.PartnerComponents.CalviRio
         {
             BindingContext = _viewModel;
             Title = Strings.Home;
-            MessagingCenter.Subscribe<Application, BookingFragmentByTrip>(this, BookingUtils.ShowBookingFragmentOfTripMessage, (app, type) => _viewModel.NextFragment.ShowBookingFragmentOfTrip(type));
 
             var menu = new JIcon { TextIcon = "\uf0c9", FontSize = 24 };
             menu.SetBinding(JIcon.CommandProperty, nameof(BookingPageOfG7ViewModel.MenuCommand));
@@ -99,6 +98,19 @@ namespace Shared.Business.PartnerComponents.CalviRio
             Content = new StackLayout { Children = { header, drawer, step } };
 
             _viewModel.NextFragment.ShowBookingFragment(new BookingFragmentParam(BookingFragmentByTrip.None));
+        }
+
+        /// <summary>While on screen, the page takes the steps' requests to go on to booking.</summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            MessagingCenter.Subscribe<Application, BookingFragmentByTrip>(this, BookingUtils.ShowBookingFragmentOfTripMessage, (app, type) => _viewModel.NextFragment.ShowBookingFragmentOfTrip(type));
+        }
+
+        protected override void OnDisappearing()
+        {
+            MessagingCenter.Unsubscribe<Application, BookingFragmentByTrip>(this, BookingUtils.ShowBookingFragmentOfTripMessage);
+            base.OnDisappearing();
         }
 
         protected override bool OnBackButtonPressed()
