@@ -98,6 +98,9 @@ namespace DaldeLio.Tests
             Tap(Find<Button>(Top).Single());
             Until(() => Top is ChangePinPageV3);
             Type<Entry>(0, "5678");
+            Type<Entry>(1, "5679");
+            Tap(Find<Button>(Top).Single());
+            Assert.Contains(Shared.Business.Resources.Strings.PinNotMatch, Texts(Top));
             Type<Entry>(1, "5678");
             Tap(Find<Button>(Top).Single());
             Until(() => Top is ShowPinPage && card.Serial == "DL1001" && card.UserName == "AN NGUYEN");
