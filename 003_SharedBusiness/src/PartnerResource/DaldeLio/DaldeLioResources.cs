@@ -9,11 +9,8 @@ namespace Shared.Business.PartnerResource
     /// <summary>DaldeLio's branding, settings and navigation.</summary>
     public static class DaldeLioResources
     {
-        public static PartnerResourceOption Option { get; private set; }
-
         public static void Init(ResourceDictionary resources, PartnerResourceOption option)
         {
-            Option = option;
             Shared.Core.Resources.Colors.Primary = Color.FromHex("#00A651");
             Shared.Core.Resources.Colors.Second = Color.FromHex("#F7941D");
             resources["Primary"] = Shared.Core.Resources.Colors.Primary;

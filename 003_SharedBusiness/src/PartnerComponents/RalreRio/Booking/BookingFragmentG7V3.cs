@@ -12,15 +12,12 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking
     {
         public BookingFragmentG7V3(BookingFragmentParam param)
         {
-            Param = param;
             var destination = new Entry { Placeholder = Strings.Destination, BindingContext = SessionStore.ActiveBooked };
             destination.SetBinding(Entry.TextProperty, nameof(ActiveBookedStore.DstAddress), BindingMode.TwoWay);
             var button = new ContentView();
             button.SetBinding(ContentView.ContentProperty, "NextFragment.BookingNowButton");
             Children.Add(new StackLayout { Children = { destination, button } });
         }
-
-        public BookingFragmentParam Param { get; }
     }
 
     /// <summary>Book now: a tap runs the home page's BookNowCommand.</summary>
