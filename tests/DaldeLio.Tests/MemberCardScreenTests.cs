@@ -86,7 +86,7 @@ namespace DaldeLio.Tests
         }
 
         [Fact]
-        public void APinChangeIsStoredAndTheReloadKeepsTheStatus()
+        public void PinChangesAreStoredAndShownAndTheReloadKeepsTheStatus()
         {
             Launch("0901000001");
             ConfigParam.GetMemberCardAndBonusPointConfig().IsPin = true;
@@ -95,20 +95,27 @@ namespace DaldeLio.Tests
             TapText(Top, "Payment PIN");
             Until(() => Top is ShowPinPage);
             Assert.Contains("1234", Texts(Top));
-            Tap(Find<Button>(Top).Single());
-            Until(() => Top is ChangePinPageV3);
-            Type<Entry>(0, "5678");
-            Type<Entry>(1, "5679");
-            Tap(Find<Button>(Top).Single());
+            void Change(string pin, string confirm)
+            {
+                Tap(Find<Button>(Top).Single());
+                Until(() => Top is ChangePinPageV3);
+                Type<Entry>(0, pin);
+                Type<Entry>(1, confirm);
+                Tap(Find<Button>(Top).Single());
+            }
+            Change("5678", "5679");
             Assert.Contains(Shared.Business.Resources.Strings.PinNotMatch, Texts(Top));
             Type<Entry>(1, "5678");
             Tap(Find<Button>(Top).Single());
             Until(() => Top is ShowPinPage && card.Serial == "DL1001" && card.UserName == "AN NGUYEN");
             Assert.Equal("Active", card.CardStatus);
+            Assert.Contains("5678", Texts(Top));
+            Change("2468", "2468");
+            Until(() => Top is ShowPinPage && Texts(Top).Contains("2468"));
             CustGetCardDetailV7Response stored = null;
             MemberCardUtils.GetMemberCard(response => stored = response, false);
             Until(() => stored != null);
-            Assert.Equal("5678", stored.AssociateCard.PaymentPin);
+            Assert.Equal("2468", stored.AssociateCard.PaymentPin);
         }
 
         [Fact]

@@ -85,6 +85,18 @@ namespace DaldeLio.Tests
         }
 
         [Fact]
+        public void LeavingARatingShowsTheHeaderAndItsDrawerAgain()
+        {
+            var (home, _, rating) = Rate(RatingPageType.G7V2, "trip-header", 4);
+            Assert.DoesNotContain("\uf0c9", Texts(Top));
+            rating.BackCommand.Execute(null);
+            Assert.IsType<BookingFragmentG7V3>(home.CurrentView);
+            Assert.Contains("\uf0c9", Texts(Top));
+            TapText(Top, "\uf0c9");
+            Assert.Contains("Account", Texts(Top));
+        }
+
+        [Fact]
         public void OtherPageTypeUsesTheG7GridAndSendsTickedReasons()
         {
             var (home, screen, rating) = Rate(RatingPageType.G7, "trip-g7", 1);

@@ -71,5 +71,6 @@ namespace Shared.Business.Components
         public bool IsVisibleIcon { get => _isVisibleIcon; set => SetProperty(ref _isVisibleIcon, value); }
 
         public void SetHideHeader() => IsVisible = false;
+        public void SetShowHeader() => IsVisible = true;
     }
 }

@@ -100,11 +100,15 @@ namespace Shared.Business.PartnerComponents.CalviRio
             _viewModel.NextFragment.ShowBookingFragment(new BookingFragmentParam(BookingFragmentByTrip.None));
         }
 
-        /// <summary>While on screen, the page takes the steps' requests to go on to booking.</summary>
+        /// <summary>While on screen, the page takes the steps' requests to go on to booking, with the header that a rating hid.</summary>
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            MessagingCenter.Subscribe<Application, BookingFragmentByTrip>(this, BookingUtils.ShowBookingFragmentOfTripMessage, (app, type) => _viewModel.NextFragment.ShowBookingFragmentOfTrip(type));
+            MessagingCenter.Subscribe<Application, BookingFragmentByTrip>(this, BookingUtils.ShowBookingFragmentOfTripMessage, (app, type) =>
+            {
+                _viewModel.Header.SetShowHeader();
+                _viewModel.NextFragment.ShowBookingFragmentOfTrip(type);
+            });
         }
 
         protected override void OnDisappearing()

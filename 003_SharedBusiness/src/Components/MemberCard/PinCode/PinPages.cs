@@ -22,6 +22,7 @@ namespace Shared.Business.Components.MemberCard.PinCode
         public ShowPinPage(ShowPinParam param)
         {
             Title = Shared.Core.Resources.Strings.PaymentPinInfo;
+            var pin = new Label { Text = param.PinCode };
             var change = new Button
             {
                 Text = Shared.Core.Resources.Strings.ChangePinTitle,
@@ -29,10 +30,15 @@ namespace Shared.Business.Components.MemberCard.PinCode
                 {
                     Serial = param.Serial,
                     CurrentPin = param.PinCode,
-                    Callback = param.ChangePinCallback
+                    Callback = newPin =>
+                    {
+                        // The page shows the new PIN and hands it on as the current one next time.
+                        pin.Text = param.PinCode = newPin;
+                        param.ChangePinCallback?.Invoke(newPin);
+                    }
                 })))
             };
-            Content = new StackLayout { Children = { new Label { Text = param.Serial }, new Label { Text = param.PinCode }, change } };
+            Content = new StackLayout { Children = { new Label { Text = param.Serial }, pin, change } };
         }
     }
 
