@@ -64,21 +64,11 @@ namespace Android.App
         public string Value { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ActivityAttribute : Attribute
-    {
-        public string Label { get; set; }
-        public bool MainLauncher { get; set; }
-    }
-
     public class Application
     {
         protected Application(IntPtr javaReference, JniHandleOwnership transfer)
         {
-            Handle = javaReference;
         }
-
-        public IntPtr Handle { get; }
 
         public virtual void OnCreate()
         {

@@ -77,7 +77,7 @@ namespace DaldeLio.Tests
             Assert.Contains("Contact support", texts);
             TapText(page, "Contact support");
             Until(() => Popup is PairDialog);
-            Assert.Equal("Hotline: 1900 6868", ((PairDialog)Popup).Message);
+            Assert.Contains("Hotline: 1900 6868", Texts(Popup));
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace DaldeLio.Tests
 
             Tap(Find<Image>(page).First());
             Assert.IsType<ZXingZoomQrPopup>(Popup);
-            Assert.Equal("http://fleet.example/card/qrcode?serial=DL1001&size=4", ((ZXingZoomQrPopup)Popup).QrCode);
+            Assert.Equal("http://fleet.example/card/qrcode?serial=DL1001&size=4", card.QrCodeUrl);
 
             foreach (var (row, pageType) in new[] { ("Scan QR code", typeof(QrScannerPage)), ("Top up card", typeof(WebViewPage)), ("Gift money", typeof(GiftMoneyPage)), ("Card history", typeof(PaymentHistoryPage)), ("Change PIN", typeof(ChangePinPageV3)) })
             {

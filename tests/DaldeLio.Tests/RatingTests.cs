@@ -145,7 +145,7 @@ namespace DaldeLio.Tests
             Shared.Business.Storage.SessionStore.RegistryDomain("fleet.example", 13002, "http://127.0.0.1:9", "http://fleet.example");
             rating.SendRatingCommand.Execute(null);
             Until(() => Popup is PairDialog);
-            Assert.Equal(Shared.Business.Resources.Strings.SendRatingFail, ((PairDialog)Popup).Message);
+            Assert.Contains(Shared.Business.Resources.Strings.SendRatingFail, Texts(Popup));
             Assert.Same(screen, home.CurrentView);
         }
     }

@@ -34,7 +34,7 @@ namespace DaldeLio.Tests
         public void WrongPasswordShowsTheServersMessageAndStays()
         {
             Launch("0901000001", "wrong");
-            Assert.Equal("Wrong phone number or password.", ((PairDialog)Popup).Message);
+            Assert.Contains("Wrong phone number or password.", Texts(Popup));
             Assert.IsType<SignInPageOfG7>(Top);
             Assert.Null(SessionStore.User);
         }
@@ -119,9 +119,9 @@ namespace DaldeLio.Tests
             ConfigParam.GetMemberCardAndBonusPointConfig().IsAdd = false;
             MemberCardUtils.GetMemberCard(card => { }, false);
             Until(() => Popup is PairDialog);
-            Assert.Equal(Shared.Core.Resources.Strings.MemberCardNotExist, ((PairDialog)Popup).Message);
+            Assert.Contains(Shared.Core.Resources.Strings.MemberCardNotExist, Texts(Popup));
             Tap(Find<Button>(Popup).First(b => b.Text == "Call"));
-            Until(() => ((PairDialog)Popup).Message == "Hotline: 1900 6868");
+            Until(() => Texts(Popup).Contains("Hotline: 1900 6868"));
         }
 
         [Fact]
@@ -141,8 +141,8 @@ namespace DaldeLio.Tests
         [Fact]
         public void LockedAndExpiredCardsShowTheirDialog()
         {
-            Assert.Equal(Shared.Core.Resources.Strings.MemberCardLock, DialogAfterLookup("0901000007").Message);
-            Assert.Equal(Shared.Core.Resources.Strings.MemberCardTimeNotValid, DialogAfterLookup("0901000008").Message);
+            Assert.Contains(Shared.Core.Resources.Strings.MemberCardLock, Texts(DialogAfterLookup("0901000007")));
+            Assert.Contains(Shared.Core.Resources.Strings.MemberCardTimeNotValid, Texts(DialogAfterLookup("0901000008")));
         }
 
         [Fact]
@@ -157,7 +157,7 @@ namespace DaldeLio.Tests
 
             MemberCardUtils.GetMemberCard(card => { }, false);
             Until(() => Popup is PairDialog);
-            Assert.Equal(Shared.Core.Resources.Strings.CustGetCardDetailFail, ((PairDialog)Popup).Message);
+            Assert.Contains(Shared.Core.Resources.Strings.CustGetCardDetailFail, Texts(Popup));
         }
     }
 }

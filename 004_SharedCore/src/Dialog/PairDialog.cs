@@ -25,8 +25,6 @@ namespace Shared.Core.Dialog
             };
         }
 
-        public string Message => _message.Text;
-
         public static PairDialog Get() => new PairDialog();
 
         public PairDialog SetMessage(string message)

@@ -40,13 +40,10 @@ namespace Shared.Business.Components.MemberCard
     {
         public ZXingZoomQrPopup(string qrCode)
         {
-            QrCode = qrCode;
             var image = new Image { Source = QrCodeImage.Create(qrCode, 600), WidthRequest = 300, HeightRequest = 300 };
             image.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => CloseAsync()) });
             Content = image;
         }
-
-        public string QrCode { get; }
     }
 }
 

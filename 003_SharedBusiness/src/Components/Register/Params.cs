@@ -2,7 +2,6 @@ namespace Shared.Business.Components.Register
 {
     public class SignInParam
     {
-        public string Phone { get; set; }
     }
 
     public class RegisterParam

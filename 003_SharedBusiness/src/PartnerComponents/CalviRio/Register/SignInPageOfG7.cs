@@ -16,9 +16,8 @@ namespace Shared.Business.PartnerComponents.CalviRio.Register
         private string _phone;
         private string _password;
 
-        public SignInViewModel(SignInParam param)
+        public SignInViewModel()
         {
-            Phone = param.Phone;
             SignInCommand = new DelegateCommand(SignIn, 500);
             SignUpCommand = new DelegateCommand(() => PageMap.Next(NavigationNextPage.Current.GetSignUpPage(new RegisterParam { Phone = Phone })), 500);
         }
@@ -49,7 +48,7 @@ namespace Shared.Business.PartnerComponents.CalviRio.Register
         public SignInPageOfG7(SignInParam param)
         {
             Title = Strings.SignIn;
-            BindingContext = new SignInViewModel(param);
+            BindingContext = new SignInViewModel();
             var phone = new Entry { Placeholder = Shared.Core.Resources.Strings.PhoneNumber, Keyboard = Keyboard.Telephone };
             phone.SetBinding(Entry.TextProperty, nameof(SignInViewModel.Phone));
             var password = new Entry { IsPassword = true };
