@@ -75,6 +75,10 @@ namespace DaldeLio.Tests
             Assert.Contains("BI0002", texts);
             Assert.Contains("Locked", texts);
             Assert.Contains("Contact support", texts);
+            var gender = Find<SfComboBox>(page).Single();
+            var female = gender.DataSource.Cast<GenderItem>().First(item => item.Name == "Female");
+            gender.SelectedItem = female;
+            Assert.Same(female, account.Property.NameTypeComboBox.SelectedItem);
             TapText(page, "Contact support");
             Until(() => Popup is PairDialog);
             Assert.Contains("Hotline: 1900 6868", Texts(Popup));

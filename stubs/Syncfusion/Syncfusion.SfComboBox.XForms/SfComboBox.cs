@@ -1,6 +1,7 @@
 // Stand-in for Syncfusion.SfComboBox.XForms: a combo box that holds its data source and keeps the
-// selected item for its two-way binding.
+// selected item for its two-way binding; in a multi-select mode the selection is a collection of items.
 using System.Collections;
+using System.Collections.ObjectModel;
 using Xamarin.Forms;
 
 namespace Syncfusion.XForms.ComboBox
@@ -10,7 +11,8 @@ namespace Syncfusion.XForms.ComboBox
     public class SfComboBox : View
     {
         public static readonly BindableProperty DataSourceProperty = BindableProperty.Create(nameof(DataSource), typeof(IEnumerable), typeof(SfComboBox));
-        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(SfComboBox), null, BindingMode.TwoWay);
+        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(SfComboBox), null, BindingMode.TwoWay,
+            coerceValue: (box, value) => ((SfComboBox)box).MultiSelectMode == MultiSelectMode.None || value == null || value is IList ? value : new ObservableCollection<object> { value });
 
         public IEnumerable DataSource { get => (IEnumerable)GetValue(DataSourceProperty); set => SetValue(DataSourceProperty, value); }
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
